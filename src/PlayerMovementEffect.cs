@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class PlayerMovementEffect : MonoBehaviour {
+
+
+    public PlayerMovementEffect() {
+    }
+
+    void Start () {
+
+	}
+
+	void Update () {
+         
+    }
+}

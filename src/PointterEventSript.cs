@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+public class PointterEventSript : MonoBehaviour {
+
+        public Button buttonOne;
+    // Use this for initialization
+    void Start () {
+        setEvent();
+    }
+	
+    public void setEvent()
+    {
+        // buttonOne must already have an EventTrigger component. Each call adds one more
+        // PointerDown entry to it.
+        var eventTrigger = buttonOne.GetComponent<EventTrigger>();
+        var entryUp = new EventTrigger.Entry();
+        entryUp.eventID = EventTriggerType.PointerDown;
+        entryUp.callback = new EventTrigger.TriggerEvent();
+        UnityEngine.Events.UnityAction<BaseEventData> callback = new UnityEngine.Events.UnityAction<BaseEventData>(TestFunc);
+        entryUp.callback.AddListener(callback);
+        eventTrigger.triggers.Add(entryUp);
+    }
+	
+    public void TestFunc(BaseEventData baseEvent)
+    {
+        Debug.Log("Lo and behold");
+    }
+}
