@@ -1,0 +1,7 @@
+/// <summary>
+/// The level timer's state.
+/// </summary>
+public class GameController
+{
+    public static bool isTimerPaused;
+}
