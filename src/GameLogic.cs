@@ -90,6 +90,7 @@ public class GameLogic : MonoBehaviour {
             carPlayer.GetComponent<RCC_CarControllerV3> ().canControl = true;
             carPlayer.GetComponent<Rigidbody> ().isKinematic = false;
             controls.SetActive (true);
+            EnableMainCamera ();
         }
     }
     private void INIT_PassengerParent () {

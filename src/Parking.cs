@@ -120,11 +120,10 @@ public class Parking : MonoBehaviour {
                 blMiniMapItem.DestroyItem(true);
                 ParkingUI_INIT();
 
-                // A spot that is not isParkingOnly leaves the vehicle drivable and only grants
-                // canPickUp.
                 if (isParkingOnly) {
                     ParkedSuccessfully(true);
                 } else {
+                    VehicleParkedGetPassengers();
                 }
             }
         }
