@@ -80,8 +80,9 @@ public class StoneAreaPoint : MonoBehaviour {
     private void AddCount() {
 
         // Example with numberOfObject 3: drops 1 and 2 raise the count to 1 and 2 and show stones
-        // 0 and 1. Drop 3 takes the finishing branch.
+        // 0 and 1. Drop 3 takes the finishing branch, which shows stone 2.
         if (currentObjectCount == numberOfObject - 1) {
+            currentObjectCount++;
             StoneSetActive(true);
             myPlayer.CanControlerAbleMethod(false);
             StartCoroutine(waitForActiveObject());
