@@ -21,7 +21,7 @@ public static class Program
         Setup();
         SceneManager.LoadScene(GameScenes.MainMenu.ToString());
         Host.Advance(Host.FrameTime);
-        Console.WriteLine("MainMenu loaded. Commands: click, key, move, send, wait, show.");
+        Console.WriteLine("Commands: click, key, move, send, wait, show.");
         string line;
         while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         {

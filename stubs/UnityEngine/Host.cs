@@ -134,6 +134,7 @@ namespace UnityEngine
                 }
             }
             pendingAwake.Clear();
+            Debug.Log("Scene " + sceneName + " loaded");
         }
 
         internal static AsyncOperation LoadSceneAsync(string sceneName)
