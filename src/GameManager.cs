@@ -42,7 +42,6 @@ public class GameManager
     public void TaskComplete()
     {
         objectives--;
-        Debug.Log("Task complete, objectives left: " + objectives);
         if (objectives <= 0)
         {
             gamestate = GAMESTATE.LEVELCOMPLETE_STATE;

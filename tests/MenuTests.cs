@@ -52,7 +52,7 @@ public class MenuTests : GameTest
         Run("click morefunButton", "click rateUsButton");
         Assert.Contains("please enter the rate us link", Output);
         Assert.Contains("OpenURL: https://itunes.apple.com/app/id000000000", Output);
-        Assert.DoesNotContain("OpenURL: \n", Output.Replace("\r", string.Empty) + "\n");
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Output, "OpenURL"));
     }
 
     [Fact]
