@@ -171,17 +171,9 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
+        public string tag { get { return gameObject.tag; } }
 
-        public override string name
-        {
-            get { return gameObject.name; }
-            set { gameObject.name = value; }
-        }
+        public override string name { get { return gameObject.name; } }
 
         internal override bool IsDestroyed { get { return gameObject.destroyed; } }
 
