@@ -19,8 +19,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        typeof(Singleton<GameManager>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        GameSaveData.Instance = new GameSaveData();
+        Restart();
         PlayerPrefs.folder = saveFolder;
         MobileButton.isReverse = false;
         GameController.isTimerPaused = false;
@@ -36,6 +35,15 @@ public abstract class GameTest : IDisposable
         {
             Directory.Delete(saveFolder, true);
         }
+    }
+
+    /// <summary>
+    /// A new GameManager and unloaded progress, as when the game starts again.
+    /// </summary>
+    protected static void Restart()
+    {
+        typeof(Singleton<GameManager>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        GameSaveData.Instance = new GameSaveData();
     }
 
     protected string Output { get { return output.ToString(); } }

@@ -126,8 +126,7 @@ public class MenuTests : GameTest
         Assert.False(Active("buyBtn"));
 
         // A restart: a new game whose progress is read again from the saved file.
-        typeof(Singleton<GameManager>).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-        GameSaveData.Instance = new GameSaveData();
+        Restart();
         Load(GameScenes.PlayerSelection);
         Run("click rightNavBtn");
         Assert.Equal(1, GameSaveData.Instance.vehicleTwo);
