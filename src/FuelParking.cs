@@ -42,7 +42,7 @@ public class FuelParking : MonoBehaviour
         if (Singleton<GameManager>.Instance.gameMode == MODE.carrierMode)
         {
             // The fuel bar is only looked up in carrier mode; in other modes fuelBarObject stays
-            // null and a completed park would fail at the refill call.
+            // null and a completed park refills nothing.
             Invoke("getFuelBarObject", 2f);
         }
         // Wheel colliders are looked up after two seconds, so they must exist by then; until this
@@ -92,9 +92,10 @@ public class FuelParking : MonoBehaviour
             else
             {
                 wheelBounded = false;
-                // Leaving the markers allows a fresh fill to start when the wheels return; the
-                // running fill pauses because wheelBounded is false.
+                // Leaving the markers stops the running fill, so a fresh one starts when the wheels
+                // return; the ring keeps its amount meanwhile.
                 oneTimeOnly = false;
+                CancelInvoke("LoadingParking");
             }
         }
         else
@@ -113,6 +114,7 @@ public class FuelParking : MonoBehaviour
             isparked = false;
             GameController.isTimerPaused = false;
             oneTimeOnly = false;
+            CancelInvoke("LoadingParking");
         }
     }
 
@@ -150,7 +152,10 @@ public class FuelParking : MonoBehaviour
     {
         // Turning off the trigger box stops any further parking in this zone.
         gameObject.GetComponent<BoxCollider>().enabled = false;
-        fuelBarObject.RefillTheFuel();
+        if (fuelBarObject)
+        {
+            fuelBarObject.RefillTheFuel();
+        }
     }
     private void SetThePositionRotation(GameObject currentObject, GameObject targetObject)
     {

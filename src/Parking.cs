@@ -82,6 +82,7 @@ public class Parking : MonoBehaviour {
             } else {
                 wheelBounded = false ;
                 oneTimeOnly = false;
+                CancelInvoke("LoadingParking");
             }
 
         } else {
@@ -102,6 +103,7 @@ public class Parking : MonoBehaviour {
             isparked = false;
             Singleton<GameManager>.Instance.canPickUp = false;
             oneTimeOnly = false;
+            CancelInvoke("LoadingParking");
         }
     }
 

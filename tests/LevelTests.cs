@@ -65,12 +65,15 @@ public class LevelTests : GameTest
         float filled = Fill("ParkingSpot.parkingCircle");
         Run("move Truck 20.6 0 0", "wait 1");
         Assert.Equal(filled, Fill("ParkingSpot.parkingCircle"));
+        Run("move Truck 20 0 0", "wait 2");
+        Assert.InRange(Fill("ParkingSpot.parkingCircle"), filled + 0.3f, filled + 0.5f);
 
         Manager.canPickUp = true;
-        Run("move Truck 0 0 0", "wait 0.1");
+        Run("move Truck 0 0 0", "wait 4");
         Assert.Equal(0f, Fill("ParkingSpot.parkingCircle"));
         Assert.False(Active("ParkingSpot.parkingParent"));
         Assert.False(Manager.canPickUp);
+        Assert.DoesNotContain("NullReferenceException", Output);
 
         Run("move Truck 20 0 0", "wait 4");
         Assert.False(Get<BoxCollider>("ParkingSpot").enabled);
@@ -121,9 +124,13 @@ public class LevelTests : GameTest
     public void FuelStationFillsRingThenFuelBarAndPausesTimerInside()
     {
         Level(PlayerType.Truck);
-        Run("wait 2.1", "move Truck 60 0 0", "wait 0.1");
+        Run("wait 2.1", "move Truck 60 0 0", "wait 2", "move Truck 60.6 0 0", "wait 1", "move Truck 60 0 0", "wait 2");
         Assert.True(GameController.isTimerPaused);
-        Run("wait 7.6");
+        Assert.InRange(Fill("FuelStation.parkingCircle"), 0.4f, 0.6f);
+        Run("move Truck 0 0 0", "wait 6");
+        Assert.False(GameController.isTimerPaused);
+        Assert.Equal(0f, Fill("fuelImageFill"));
+        Run("move Truck 60 0 0", "wait 7.7");
         Assert.InRange(Fill("fuelImageFill"), 0.01f, 0.99f);
         Run("wait 3");
         Assert.Equal(1f, Fill("fuelImageFill"));
@@ -136,7 +143,7 @@ public class LevelTests : GameTest
         Level(PlayerType.Truck, MODE.FreeMode);
         Run("wait 2.1", "move Truck 60 0 0", "wait 10");
         Assert.False(Get<BoxCollider>("FuelStation").enabled);
-        Assert.Contains("NullReferenceException", Output);
+        Assert.DoesNotContain("NullReferenceException", Output);
         Assert.Equal(0f, Fill("fuelImageFill"));
         Assert.Equal(4, Manager.objectives);
     }
