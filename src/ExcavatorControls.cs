@@ -59,13 +59,13 @@ public class ExcavatorControls : MonoBehaviour {
         if(Singleton<GameManager>.Instance.upperArmMax) {
             var currentValue = upperArmObject.transform.localEulerAngles.y;
             print("currentValue = " + currentValue);
-            if (34 < currentValue) {
+            if (34 > currentValue || 180 < currentValue) {
                 RotationMethod(upperArmObject, Y_Axis, addRotations, 24.0f, -24.0f, 1.0f);
             }
         } else if (Singleton<GameManager>.Instance.upperArmMin) {
             var currentValue = upperArmObject.transform.localEulerAngles.y;
             print("currentValue = " + currentValue);
-            if (332 < currentValue) {
+            if (332 < currentValue || 180 > currentValue) {
                 RotationMethod(upperArmObject, Y_Axis, minRotations, 270.0f, 90.0f, 0.1f);
             }
         }

@@ -91,6 +91,7 @@ public class MudAreaPoint : MonoBehaviour
             if (Singleton<GameManager>.Instance.mudFilled == false)
             {
                 EnableDisableExcavatorObject(true);
+                ScalingTheMud();
                 Singleton<GameManager>.Instance.mudFilled = true;
             }
         }

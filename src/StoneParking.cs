@@ -31,7 +31,7 @@ public class StoneParking : MonoBehaviour {
 
     public void OnTriggerEnter(Collider other) {
 
-        if (other.gameObject.tag == "LoaderFrontCollider") {
+        if (other.gameObject.tag == "LoaderFrontCollider" && stoneParkingType.Equals(StoneParkingType.breakStone)) {
 
             // The collider is disabled first, so further contacts cannot schedule the break again.
             gameObject.GetComponent<Collider>().enabled = false;

@@ -33,7 +33,9 @@ public class VehicleTests : GameTest
         Hold("UpperArmMin", 10);
         Assert.InRange(Angles("upperArmObject").y, 331f, 332f);
         Hold("UpperArmMax", 10);
-        Assert.InRange(Angles("upperArmObject").y, 0f, 0.5f);
+        Assert.InRange(Angles("upperArmObject").y, 34f, 34.5f);
+        Hold("UpperArmMin", 10);
+        Assert.InRange(Angles("upperArmObject").y, 331f, 332f);
         Hold("MiddleArmMax", 10);
         Assert.InRange(Angles("middleArmObject").y, 38f, 39f);
         Hold("MiddleArmMin", 10);
@@ -59,6 +61,7 @@ public class VehicleTests : GameTest
         Bucket("10", "10");
         Assert.True(Manager.mudFilled);
         Assert.True(Active("excavatorMudObjects"));
+        Assert.Equal(0.75f, Find("MudPile.constructionAreaPoint").transform.localScale.x, 3);
         Bucket("-10", "10");
         Assert.False(Manager.mudFilled);
         Assert.False(Active("excavatorMudObjects"));
@@ -130,7 +133,7 @@ public class VehicleTests : GameTest
         Run("wait 2");
         Assert.Equal(1, Manager.objectives);
 
-        Run("move BigStone 20 0 20", "wait 0.1");
+        Run("move LoaderFrontCollider 20 0 20", "wait 0.1", "move BigStone 20 0 20", "wait 0.1");
         Assert.False(Active("BigStoneSpot.otherGameObject"));
         Assert.Equal(GAMESTATE.LEVELCOMPLETE_STATE, Manager.gamestate);
     }
