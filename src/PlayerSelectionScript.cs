@@ -302,23 +302,23 @@ public class PlayerSelectionScript : MonoBehaviour
             nextBtn.gameObject.SetActive(true);
             savedCurrencyText.text = GameSaveData.Instance.Stars.ToString();
 
-            // Index 0 writes no save field. The value 1 shows the vehicle as unlocked on later
-            // visits only if its vehicleUnlockedValue is 1 or less.
+            // Index 0 writes no save field. Saving the vehicle's own vehicleUnlockedValue shows it
+            // as unlocked on later visits.
             if (navCount == 1)
             {
-                GameSaveData.Instance.vehicleTwo = 1;
+                GameSaveData.Instance.vehicleTwo = playerAttributeObj[navCount].vehicleUnlockedValue;
             }
             else if (navCount == 2)
             {
-                GameSaveData.Instance.vehicleThree = 1;
+                GameSaveData.Instance.vehicleThree = playerAttributeObj[navCount].vehicleUnlockedValue;
             }
             else if (navCount == 3)
             {
-                GameSaveData.Instance.vehicleFour = 1;
+                GameSaveData.Instance.vehicleFour = playerAttributeObj[navCount].vehicleUnlockedValue;
             }
             else if (navCount == 4)
             {
-                GameSaveData.Instance.vehicleFive = 1;
+                GameSaveData.Instance.vehicleFive = playerAttributeObj[navCount].vehicleUnlockedValue;
             }
 
             // The save runs after both the star deduction and the unlock flag are set, so both are

@@ -118,18 +118,22 @@ public class MenuTests : GameTest
         GameSaveData.Instance.Stars = 100;
         Manager.initialized = true;
         Load(GameScenes.PlayerSelection);
+        Get<PlayerSelectionScript>("PlayerSelection").playerAttributeObj[1].vehicleUnlockedValue = 2;
         Run("click rightNavBtn", "click buyBtn");
         Assert.Equal(0, GameSaveData.Instance.Stars);
         Assert.Equal("0", Get<Text>("savedCurrencyText").text);
         Assert.False(Active("ExcavatorLock"));
         Assert.True(Active("nextBtn"));
         Assert.False(Active("buyBtn"));
+        Run("click rightNavBtn", "click leftNavBtn");
+        Assert.False(Active("ExcavatorLock"));
+        Assert.True(Active("nextBtn"));
 
         // A restart: a new game whose progress is read again from the saved file.
         Restart();
         Load(GameScenes.PlayerSelection);
         Run("click rightNavBtn");
-        Assert.Equal(1, GameSaveData.Instance.vehicleTwo);
+        Assert.Equal(2, GameSaveData.Instance.vehicleTwo);
         Assert.False(Active("ExcavatorLock"));
         Assert.True(Active("nextBtn"));
     }
