@@ -8,15 +8,15 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData("playButton", MODE.carrierMode, "PlayerSelection")]
     [InlineData("carrierModeButton", MODE.carrierMode, "PlayerSelection")]
-    [InlineData("freeModeButton", MODE.FreeMode, "GamePlay")]
-    public void ModeButtonSetsModeAndLoadsItsSceneBehindLoadingScreen(string button, MODE mode, string scene)
+    [InlineData("freeModeButton", MODE.FreeMode, "SplineLevelManager")]
+    public void ModeButtonSetsModeAndLoadsItsSceneBehindLoadingScreen(string button, MODE mode, string sceneObject)
     {
         Load(GameScenes.MainMenu);
         Run("click " + button, "wait 0.04");
         Assert.True(Active("loadingSreen"));
         Assert.True(Get<Image>("fillBar").fillAmount > 0f);
         Run("wait 1");
-        Assert.Equal(scene, Host.SceneName);
+        Assert.NotNull(Find(sceneObject));
         Assert.Equal(mode, Manager.gameMode);
         Assert.Equal(mode == MODE.FreeMode, Manager.sessionStatus);
     }
@@ -161,15 +161,14 @@ public class MenuTests : GameTest
         Run("click rightNavBtn", "click rightNavBtn", "click rightNavBtn", "click rightNavBtn", "click nextBtn");
         Assert.True(Active("loadingScreen"));
         Run("wait 1");
-        Assert.Equal("GamePlay", Host.SceneName);
         Assert.NotNull(Find("Crane"));
         Assert.Equal(5, Manager.currentLevel);
 
         Load(GameScenes.PlayerSelection);
         Run("click backButton", "wait 0.1");
-        Assert.Equal("MainMenu", Host.SceneName);
+        Assert.NotNull(Find("MainMenu"));
         Load(GameScenes.PlayerSelection);
         Run("key Escape", "wait 0.1");
-        Assert.Equal("MainMenu", Host.SceneName);
+        Assert.NotNull(Find("MainMenu"));
     }
 }

@@ -53,11 +53,6 @@ namespace UnityEngine
         /// </summary>
         public static bool QuitRequested { get { return quitRequested; } }
 
-        /// <summary>
-        /// The name of the scene loaded last.
-        /// </summary>
-        public static string SceneName { get; private set; }
-
         public static void RegisterScene(string sceneName, Action builder)
         {
             scenes[sceneName] = builder;
@@ -114,7 +109,6 @@ namespace UnityEngine
             tweens.Clear();
             loads.Clear();
             contacts.Clear();
-            SceneName = sceneName;
             // Awake and OnEnable wait until the whole scene is built, as when Unity loads a scene
             // whose serialized fields are all set.
             building = true;

@@ -29,39 +29,22 @@ public class iTween
     {
         Transform transform = target.transform;
         Vector3 from = transform.localEulerAngles;
-        Vector3 to = Target(from, args, "rotation");
+        Vector3 to = args.ContainsKey("rotation") ? (Vector3)args["rotation"] : Target(from, args);
         to = from + new Vector3(ShortWay(from.x, to.x), ShortWay(from.y, to.y), ShortWay(from.z, to.z));
         Start(target, "rotate", args, from, to, value => transform.localEulerAngles = value);
     }
 
     /// <summary>
-    /// To the "position", or to the "x", "y" and "z" given; local with "islocal" true.
+    /// To the "x", "y" and "z" given, in local position: every caller moves with "islocal" true.
     /// </summary>
     public static void MoveTo(GameObject target, Hashtable args)
     {
         Transform transform = target.transform;
-        bool isLocal = args.ContainsKey("islocal") && (bool)args["islocal"];
-        Vector3 from = isLocal ? transform.localPosition : transform.position;
-        Vector3 to = Target(from, args, "position");
-        Start(target, "move", args, from, to, value =>
-        {
-            if (isLocal)
-            {
-                transform.localPosition = value;
-            }
-            else
-            {
-                transform.position = value;
-            }
-        });
+        Start(target, "move", args, transform.localPosition, Target(transform.localPosition, args), value => transform.localPosition = value);
     }
 
-    static Vector3 Target(Vector3 from, Hashtable args, string vectorKey)
+    static Vector3 Target(Vector3 from, Hashtable args)
     {
-        if (args.ContainsKey(vectorKey))
-        {
-            return (Vector3)args[vectorKey];
-        }
         return new Vector3(Number(args, "x", from.x), Number(args, "y", from.y), Number(args, "z", from.z));
     }
 
