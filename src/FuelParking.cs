@@ -10,7 +10,7 @@ public class FuelParking : MonoBehaviour
     private Collider parkingRR;
     private GameObject currentPlayer;
     private GameObject WheelFLCollider;
-    private GameObject WheelRR2Collider;
+    private GameObject WheelRRCollider;
 
     [Header("bl Mini-Map Item")]
     [Header("Move Target")]
@@ -75,9 +75,9 @@ public class FuelParking : MonoBehaviour
             // Either wheel may sit on either marker, so the vehicle counts as parked facing either
             // way.
             if ((parkingFL.bounds.Intersects(WheelFLCollider.GetComponent<Collider>().bounds) &&
-                parkingRR.bounds.Intersects(WheelRR2Collider.GetComponent<Collider>().bounds)) ||
+                parkingRR.bounds.Intersects(WheelRRCollider.GetComponent<Collider>().bounds)) ||
 
-                (parkingFL.bounds.Intersects(WheelRR2Collider.GetComponent<Collider>().bounds) &&
+                (parkingFL.bounds.Intersects(WheelRRCollider.GetComponent<Collider>().bounds) &&
                 parkingRR.bounds.Intersects(WheelFLCollider.GetComponent<Collider>().bounds)))
             {
                 wheelBounded = true;
@@ -167,7 +167,7 @@ public class FuelParking : MonoBehaviour
     private bool isParkingWheelSet()
     {
         bool returnValue = false;
-        if (parkingFL && parkingRR && WheelRR2Collider && WheelFLCollider)
+        if (parkingFL && parkingRR && WheelRRCollider && WheelFLCollider)
         {
             returnValue = true;
         }
@@ -195,6 +195,6 @@ public class FuelParking : MonoBehaviour
     private void GetVehicleWheels()
     {
         WheelFLCollider = GameObject.FindGameObjectWithTag("PlayerWheelFLCollider");
-        WheelRR2Collider = GameObject.FindGameObjectWithTag("PlayerWheelRRCollider");
+        WheelRRCollider = GameObject.FindGameObjectWithTag("PlayerWheelRRCollider");
     }
 }

@@ -73,13 +73,13 @@ public class GameLogic : MonoBehaviour {
         // Each passenger appears half a second after the previous one. A 0.01 second wait
         // separates activation from the scaling and walk calls.
         foreach (var currentPassenger in passengers) {
-            Person peronObject = currentPassenger.GetComponent<Person>();
+            Person personObject = currentPassenger.GetComponent<Person>();
             yield return new WaitForSeconds (0.5f);
             currentPassenger.SetActive (true);
             yield return new WaitForSeconds (0.01f);
-            peronObject.PersonScaling ();
-            peronObject.IsWalk = true;
-            peronObject.PersonWalkAnim ();
+            personObject.PersonScaling ();
+            personObject.IsWalk = true;
+            personObject.PersonWalkAnim ();
         }
         yield return new WaitForSeconds (5f);
         Singleton<GameManager>.Instance.TaskComplete ();

@@ -3,7 +3,7 @@ using UnityEngine;
 public class LeanTweenMove : MonoBehaviour
 {
 
-    private RectTransform mainButton2;
+    private RectTransform objectRectTransform;
 
     public float YAxisStartVal;
     public float YAxisEndVal;
@@ -13,7 +13,7 @@ public class LeanTweenMove : MonoBehaviour
     // Use this for initialization
     private void Awake()
     {
-        mainButton2 = GetComponent<RectTransform>();
+        objectRectTransform = GetComponent<RectTransform>();
     }
 
 	// Use this for initialization
@@ -25,7 +25,7 @@ public class LeanTweenMove : MonoBehaviour
     private void OnEnable()
     {
         // The fade starts after one second and runs for two, from fully visible to invisible.
-        LeanTween.alpha(mainButton2, 0f, 2f).setFrom(1f).setDelay(1f).setEase(LeanTweenType.easeOutQuad);
+        LeanTween.alpha(objectRectTransform, 0f, 2f).setFrom(1f).setDelay(1f).setEase(LeanTweenType.easeOutQuad);
         // The move starts earlier, at 0.6 seconds, and ends slightly before the fade; completion
         // resets and hides the label.
         LeanTween.moveY(gameObject.GetComponent<RectTransform>(), YAxisEndVal, 2f).setEase(LeanTweenType.easeOutQuad).setDelay(0.6f).setOnComplete(HideObject);

@@ -39,7 +39,7 @@ public class MudAreaPoint : MonoBehaviour
     {
         // Number of loads already delivered.
         currentObjectCount = 0;
-        GetChild();
+        HideMudObjects();
 
         faderObject = GameObject.FindGameObjectWithTag("FaderObject");
         screenFaderObject = faderObject.GetComponent<ScreenFader>();
@@ -155,7 +155,7 @@ public class MudAreaPoint : MonoBehaviour
         screenFaderObject.FadeIn();
     }
 
-    private void GetChild()
+    private void HideMudObjects()
     {
         for (int i = 0; i < excavatorMudObjects.Length; i++)
         {

@@ -14,7 +14,7 @@ public class Parking : MonoBehaviour {
     [SerializeField] private new Collider parkingRR;
 
     private GameObject currentPlayer;
-    private GameObject WheelFLCollider, WheelRR2Collider;
+    private GameObject WheelFLCollider, WheelRRCollider;
 
     [Header("GameLogic Script")]
     [SerializeField] private GameLogic gameLogic;
@@ -67,8 +67,8 @@ public class Parking : MonoBehaviour {
             // Either orientation is accepted: FL on parkingFL with RR on parkingRR, or the two
             // swapped. This lets the truck park facing either way.
             if ((parkingFL.bounds.Intersects(WheelFLCollider.GetComponent<Collider>().bounds) &&
-                 parkingRR.bounds.Intersects(WheelRR2Collider.GetComponent<Collider>().bounds)) ||
-                (parkingFL.bounds.Intersects(WheelRR2Collider.GetComponent<Collider>().bounds) &&
+                 parkingRR.bounds.Intersects(WheelRRCollider.GetComponent<Collider>().bounds)) ||
+                (parkingFL.bounds.Intersects(WheelRRCollider.GetComponent<Collider>().bounds) &&
                  parkingRR.bounds.Intersects(WheelFLCollider.GetComponent<Collider>().bounds))) {
                 wheelBounded = true;
                 // Guards against starting more than one repeating LoadingParking call. The guard
@@ -150,7 +150,7 @@ public class Parking : MonoBehaviour {
     /// </summary>
     private void GetVehicleWheels() {
         WheelFLCollider = currentPlayer.transform.FindChild("PlayerWheelFLCollider").gameObject;
-        WheelRR2Collider = currentPlayer.transform.FindChild("PlayerWheelRRCollider").gameObject;
+        WheelRRCollider = currentPlayer.transform.FindChild("PlayerWheelRRCollider").gameObject;
     }
     private void VehicleParkedGetPassengers() {
         currentPlayer.GetComponent<RCC_CarControllerV3>().canControl = false;

@@ -7,7 +7,7 @@ using DG.Tweening;
 /// </summary>
 public class Person : MonoBehaviour {
 
-    private Animator personAimator;
+    private Animator personAnimator;
     private Collider personCollider;
     [SerializeField] private Transform targetPosition;
     private Vector3 targetDir;
@@ -42,17 +42,17 @@ public class Person : MonoBehaviour {
         // Start forces isWalk to false, overriding any Inspector value.
         isWalk = false;
 
-        personAimator = GetComponent<Animator>();
+        personAnimator = GetComponent<Animator>();
         personCollider = GetComponent<Collider>();
     }
 
 
 
     public void PersonWalkAnim() {
-        personAimator.SetTrigger("Walk");
+        personAnimator.SetTrigger("Walk");
     }
     public void PersonIdleAnim() {
-        personAimator.SetTrigger("Idle");
+        personAnimator.SetTrigger("Idle");
     }
 
     public void PersonHide() {

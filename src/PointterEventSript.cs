@@ -14,12 +14,12 @@ public class PointterEventSript : MonoBehaviour {
         // buttonOne must already have an EventTrigger component. Each call adds one more
         // PointerDown entry to it.
         var eventTrigger = buttonOne.GetComponent<EventTrigger>();
-        var entryUp = new EventTrigger.Entry();
-        entryUp.eventID = EventTriggerType.PointerDown;
-        entryUp.callback = new EventTrigger.TriggerEvent();
+        var entryDown = new EventTrigger.Entry();
+        entryDown.eventID = EventTriggerType.PointerDown;
+        entryDown.callback = new EventTrigger.TriggerEvent();
         UnityEngine.Events.UnityAction<BaseEventData> callback = new UnityEngine.Events.UnityAction<BaseEventData>(TestFunc);
-        entryUp.callback.AddListener(callback);
-        eventTrigger.triggers.Add(entryUp);
+        entryDown.callback.AddListener(callback);
+        eventTrigger.triggers.Add(entryDown);
     }
 	
     public void TestFunc(BaseEventData baseEvent)
