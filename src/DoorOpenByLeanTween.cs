@@ -27,14 +27,14 @@ public class DoorOpenByLeanTween : MonoBehaviour {
     {
         // setSpeed overrides the one-second duration, so the time taken depends on the distance to
         // ZAxisEndVal.
-        LeanTween.moveLocalZ(this.gameObject, 1f * ZAxisEndVal, 1f).setSpeed(1.5f).setEase(LeanTweenType.easeOutExpo);
+        LeanTween.moveLocalZ(this.gameObject, ZAxisEndVal, 1f).setSpeed(1.5f).setEase(LeanTweenType.easeOutExpo);
         
     }
 
     public void DoorClose()
     {
         // Same tween as opening but toward ZAxisStartVal.
-        LeanTween.moveLocalZ(this.gameObject, 1f * ZAxisStartVal, 1f).setSpeed(1.5f).setEase(LeanTweenType.easeOutExpo);
+        LeanTween.moveLocalZ(this.gameObject, ZAxisStartVal, 1f).setSpeed(1.5f).setEase(LeanTweenType.easeOutExpo);
         
     }
 

@@ -45,7 +45,7 @@ public class ExcavatorControls : MonoBehaviour {
             float currentValue = mainBodyObject.transform.localEulerAngles.z;
             print("Rotation = " + mainBodyObject.transform.localEulerAngles.z);
             if (89 > currentValue || 260 < currentValue) {
-                RotationMethod(mainBodyObject, Z_Axis, addRotations, 90.0f, 270.0f, 1.0f);
+                RotationMethod(mainBodyObject, Z_Axis, addRotations, mainBodyMaxValue, 270.0f, 1.0f);
             }
         } else if (Singleton<GameManager>.Instance.mainBodyMin) {
 

@@ -126,11 +126,10 @@ public class GameLogic : MonoBehaviour {
 
     private void PlayerControls (bool controlsState) {
         // False hides the controls at alpha 0 and blocks input. True shows them at alpha 1.
-        bool trueValue = true;
         if (!controlsState) {
             CanvasGroupMethod (0, controlsState);
             return;
-        } else if(controlsState == trueValue){
+        } else if(controlsState){
             CanvasGroupMethod (1, controlsState);
         }
     }

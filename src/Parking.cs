@@ -10,8 +10,8 @@ using DG.Tweening;
 public class Parking : MonoBehaviour {
 
     [Header("Parking Wheel")]
-    [SerializeField] private new Collider parkingFL;
-    [SerializeField] private new Collider parkingRR;
+    [SerializeField] private Collider parkingFL;
+    [SerializeField] private Collider parkingRR;
 
     private GameObject currentPlayer;
     private GameObject WheelFLCollider, WheelRRCollider;

@@ -17,8 +17,7 @@ public class PointterEventSript : MonoBehaviour {
         var entryDown = new EventTrigger.Entry();
         entryDown.eventID = EventTriggerType.PointerDown;
         entryDown.callback = new EventTrigger.TriggerEvent();
-        UnityEngine.Events.UnityAction<BaseEventData> callback = new UnityEngine.Events.UnityAction<BaseEventData>(TestFunc);
-        entryDown.callback.AddListener(callback);
+        entryDown.callback.AddListener(TestFunc);
         eventTrigger.triggers.Add(entryDown);
     }
 	
